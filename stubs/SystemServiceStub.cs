@@ -29,16 +29,16 @@ namespace SystemServiceStub
             listener.Start();
             new Thread(() =>
             {
-                try
+                while (listener.IsListening)
                 {
-                    while (true)
+                    try
                     {
                         Answer(listener.GetContext(), companies);
                     }
-                }
-                catch (Exception)
-                {
-                    //GetContext throws once the listener is stopped
+                    catch (Exception)
+                    {
+                        //GetContext throws once the listener is stopped; a failed answer ends only its request
+                    }
                 }
             }) { IsBackground = true }.Start();
             return listener;
