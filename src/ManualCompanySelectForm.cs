@@ -154,7 +154,6 @@ namespace NavXtender.Forms
                     "NavXtender", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 e.Cancel = true;
                 acceptClose = false;
-                return;
             }
         }
     }
